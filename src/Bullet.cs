@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class Bullet : MonoBehaviour
+{
+    [SerializeField] private float speed = 20f;
+    [SerializeField] private Rigidbody2D rb;
+
+    void Start()
+    {
+        rb.velocity = transform.right * speed;
+    }
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+
+        if (collision.name == "Spring")
+        {
+            var g = collision.gameObject.transform.parent;
+            g.GetComponent<Animator>().SetTrigger("OpenPipe");
+        }
+        if (collision.name != "Middle")
+            Destroy(gameObject);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CameraController : MonoBehaviour
+{
+    [SerializeField] private GameObject player;
+
+    void Update()
+    {
+    }
+}
