@@ -47,6 +47,8 @@ public class Controller : MonoBehaviour
             GetComponent<Movement>().enabled = true;
             movementText.text = ("A/D - move \n\nSpacebar - jump");
             GetComponent<Controller>().enabled = false;
+            isFly = true;
+            timer = 3;
         }
 
     }

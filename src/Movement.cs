@@ -51,6 +51,8 @@ public class Movement : MonoBehaviour
             GetComponent<Controller>().enabled = true;
             movementText.text = ("Spacebar - fly \n\nW - shoot");
             GetComponent<Movement>().enabled = false;
+            isFly = false;
+            timer = 3;
         }
     }
 
