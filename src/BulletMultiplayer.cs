@@ -21,7 +21,7 @@ public class BulletMultiplayer : NetworkBehaviour
             StartAnimationServerRpc(g.GetComponent<NetworkObject>());
         }
         if (collision.name != "Middle")
-        parent.DestroyServerRpc();
+        parent.DestroyServerRpc(GetComponent<NetworkObject>());
     }
 
     [ServerRpc(RequireOwnership = false)]

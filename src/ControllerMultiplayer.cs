@@ -51,10 +51,10 @@ public class ControllerMultiplayer : NetworkBehaviour
     }
 
     [ServerRpc(RequireOwnership = false)]
-    public void DestroyServerRpc()
+    public void DestroyServerRpc(NetworkObjectReference bulletReference)
     {
-        GameObject obj = spawnedBullet[0];
-        NetworkObject networkObject = obj.GetComponent<NetworkObject>();
+        if (!bulletReference.TryGet(out NetworkObject networkObject)) return;
+        GameObject obj = networkObject.gameObject;
 
         networkObject.Despawn();
         spawnedBullet.Remove(obj);

@@ -4,10 +4,13 @@ using UnityEngine.SceneManagement;
 
 public class DieMultiplayer : NetworkBehaviour
 {
+    private bool isDead;
+
     private void Update()
     {
-        if (transform.position.y > 35f || transform.position.y < -25)
+        if (IsOwner && !isDead && (transform.position.y > 35f || transform.position.y < -25))
         {
+            isDead = true;
             DeadServerRpc();
         }
     }
@@ -16,8 +19,8 @@ public class DieMultiplayer : NetworkBehaviour
     private void DeadServerRpc()
     {
         gameObject.GetComponent<NetworkObject>().Despawn();
-        if (NetworkManager != null) Destroy(NetworkManager);
         NetworkManager.Singleton.SceneManager.LoadScene("MainMenu", LoadSceneMode.Single);
+        NetworkManager.Shutdown();
         Destroy(gameObject);
     }
 }

@@ -10,7 +10,7 @@ public class MovePipeMultiplayer : NetworkBehaviour
     {
         transform.position = transform.position + Vector3.left * moveSpeed * Time.deltaTime;
 
-        if (transform.position.x < deadZone)
+        if (IsOwner && transform.position.x < deadZone)
         {
             DestroyPipeServerRpc();
         }

@@ -35,6 +35,8 @@ namespace Unity.Netcode
             player.GetComponent<NetworkObject>().Spawn();
         }
 
+        public void Shutdown() => IsServer = IsClient = false;
+
         public void LoadScene(string sceneName, LoadSceneMode mode) => UnityEngine.SceneManagement.SceneManager.LoadScene(sceneName, mode);
     }
 

@@ -186,7 +186,6 @@ public static class Random
     public static float Range(float min, float max) => min + (float)System.Random.Shared.NextDouble() * (max - min);
 }
 
-// The engine's own part.
 public static class Engine
 {
     public static readonly List<(string name, Action build)> Scenes = [];
@@ -197,7 +196,7 @@ public static class Engine
     private static HashSet<(Collider2D, Collider2D)> contacts = [];
     private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-    // Sets serialized fields, as a scene does: name, value, name, value...
+    // Sets serialized fields by name, as a scene does.
     public static T Set<T>(T target, params object[] namesAndValues)
     {
         for (int i = 0; i < namesAndValues.Length; i += 2)
@@ -209,7 +208,7 @@ public static class Engine
 
     internal static List<T> All<T>() => Objects.Where(g => g.alive && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
 
-    // One frame: a scene load, messages in Unity's order, physics, Invokes; destroyed objects leave.
+    // One frame in Unity's order; destroyed objects leave.
     public static void Step(KeyCode[] keys, bool pressed)
     {
         (Input.held, Input.pressed) = (keys, pressed);
@@ -246,7 +245,7 @@ public static class Engine
     internal static bool Overlap(Collider2D c, Vector2 center, Vector2 size) =>
         Math.Abs(c.transform.position.x - center.x) * 2 <= c.size.x + size.x && Math.Abs(c.transform.position.y - center.y) * 2 <= c.size.y + size.y;
 
-    // Motion (a body whose centre is above a static solid rests on it), then new contacts.
+    // A body above a static solid rests on it; then new contacts.
     private static void Physics()
     {
         var colliders = All<Collider2D>().Where(c => c.enabled).ToList();

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static Program;
 
-// Plays the scenes as a player would; the engine's state is static, so all tests sit in one class.
+// The engine's state is static, so all tests sit in one class.
 public class GameTests
 {
     static GameObject Find(string name) => Engine.Objects.FirstOrDefault(g => g.name == name);
@@ -13,7 +13,6 @@ public class GameTests
 
     static float Y => Bird<Transform>().position.y;
 
-    // Flaps below the height while the condition holds.
     static void Fly(Func<bool> condition, float height = 3)
     {
         for (int frame = 0; frame < 3000 && condition(); frame++)
@@ -138,13 +137,16 @@ public class GameTests
     public void HostPlaysInTheLobbyUntilTheBirdFallsAndJoinSpawnsTheClientsBird()
     {
         var pipe = TakeOffToPipe("Multiplayer", 0);
-        Fly(() => pipe.position.x > 10 || Math.Abs(Y - pipe.position.y) > 1, pipe.position.y);
+        Fly(() => Y < pipe.position.y + 9, 99);
         Run("W");
-        Fly(() => Find("Bullet") != null, 0);
+        var missed = Find("Bullet");
+        Fly(() => Y > pipe.position.y, pipe.position.y);
+        Run("W 0.5");
         Assert.Equal(["OpenPipe"], pipe.GetComponent<Animator>().triggers);
+        Assert.Equal([missed], Engine.Objects.Where(g => g.name == "Bullet"));
         Fly(() => pipe.position.x > -35, 0);
         Assert.DoesNotContain(pipe.gameObject, Engine.Objects);
-        Assert.Equal("MainMenu | NetworkManager (0, 0) | MainMenu (0, 0)", Run("3"));
+        Assert.Equal("MainMenu | NetworkManager (0, 0) | MainMenu (0, 0)", Run("4"));
         Run("click Multiplayer");
         Assert.EndsWith("Bird (-7, 3)", Run("click Join"));
     }
