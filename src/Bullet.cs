@@ -14,8 +14,8 @@ public class Bullet : MonoBehaviour
 
         if (collision.name == "Spring")
         {
-            var g = collision.gameObject.transform.parent;
-            g.GetComponent<Animator>().SetTrigger("OpenPipe");
+            var pipe = collision.gameObject.transform.parent;
+            pipe.GetComponent<Animator>().SetTrigger("OpenPipe");
         }
         if (collision.name != "Middle")
             Destroy(gameObject);

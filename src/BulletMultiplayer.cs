@@ -17,8 +17,8 @@ public class BulletMultiplayer : NetworkBehaviour
         if (!IsOwner) return;
         if (collision.name == "Spring")
         {
-            var g = collision.gameObject.transform.parent;
-            StartAnimationServerRpc(g.GetComponent<NetworkObject>());
+            var pipe = collision.gameObject.transform.parent;
+            StartAnimationServerRpc(pipe.GetComponent<NetworkObject>());
         }
         if (collision.name != "Middle")
         parent.DestroyServerRpc(GetComponent<NetworkObject>());
@@ -27,9 +27,9 @@ public class BulletMultiplayer : NetworkBehaviour
     [ServerRpc(RequireOwnership = false)]
     void StartAnimationServerRpc(NetworkObjectReference networkObject)
     {
-        if (networkObject.TryGet(out NetworkObject networkObject1))
+        if (networkObject.TryGet(out NetworkObject pipe))
         {
-            networkObject1.GetComponent<Animator>().SetTrigger("OpenPipe");
+            pipe.GetComponent<Animator>().SetTrigger("OpenPipe");
         }
     }
 }
